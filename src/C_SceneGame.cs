@@ -442,7 +442,7 @@ public class C_SceneGame : MonoBehaviour
 	{
 		e_MotorBikeJump = E_MotorBikeJump.JumpingUp;
 	}
-	void MotorBike_JumpNormal()
+	public void MotorBike_JumpNormal()
 	{
 		e_MotorBikeJump = E_MotorBikeJump.NoJumping;
 	}

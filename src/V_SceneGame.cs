@@ -127,8 +127,8 @@ public class V_SceneGame : MonoBehaviour
 
     void UpdateTime()
     {
-
-
+        m_fTimeEslapsed += Time.deltaTime;
+        m_txtTime.text = m_fTimeEslapsed.ToString("0.0");
     }
 
     public void OnMissionFailed(){
