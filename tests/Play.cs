@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -46,19 +48,25 @@ public abstract class Play
         return output.ToString();
     }
 
+    // The active object of that name in the loaded scene.
+    protected static GameObject Get(string name)
+    {
+        return SceneManager.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+    }
+
     protected static bool Shown(string name)
     {
-        return GameObject.Find(name) != null;
+        return Get(name) != null;
     }
 
     protected static string Text(string name)
     {
-        return GameObject.Find(name).GetComponent<Text>().text;
+        return Get(name).GetComponent<Text>().text;
     }
 
     protected static bool On(string button)
     {
-        return GameObject.Find(button).GetComponent<Button>().interactable;
+        return Get(button).GetComponent<Button>().interactable;
     }
 
     protected static T Find<T>()

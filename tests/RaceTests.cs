@@ -89,7 +89,7 @@ public class RaceTests : Play
         Assert.Same(bike.transform, Find<AutoCam>().m_Target);
         Run("C_SceneGame ButtonChangeCamera_OnClick");
         Assert.False(Shown("Auto camera"));
-        Assert.Equal("Camera mount", GameObject.Find("Face camera").transform.parent.gameObject.name);
+        Assert.Equal("Camera mount", Get("Face camera").transform.parent.gameObject.name);
     }
 
     [Fact]

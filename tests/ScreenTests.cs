@@ -14,11 +14,11 @@ public class MenuTests : Play
         Run("Menu btnVolume");
         Assert.Equal(0, PlayerPrefs.GetInt("Volume"));
         Assert.Equal(0, AudioListener.volume);
-        Assert.Same(Field<Sprite>(menu, "mOff"), GameObject.Find("Volume").GetComponent<Image>().sprite);
+        Assert.Same(Field<Sprite>(menu, "mOff"), Get("Volume").GetComponent<Image>().sprite);
         Run("Menu btnVolume");
         Assert.Equal(1, PlayerPrefs.GetInt("Volume"));
         Assert.Equal(1, AudioListener.volume);
-        Assert.Same(Field<Sprite>(menu, "mOn"), GameObject.Find("Volume").GetComponent<Image>().sprite);
+        Assert.Same(Field<Sprite>(menu, "mOn"), Get("Volume").GetComponent<Image>().sprite);
     }
 
     [Fact]
@@ -61,14 +61,14 @@ public class GarageTests : Play
         Load(1);
         Run("Garage BtnBike 1");
         Assert.Equal(new[] { "65", "50", "70" }, new[] { Text("Power"), Text("Control"), Text("Acceleration") });
-        Assert.Equal(352.5f * 65 / 100, GameObject.Find("Power bar").GetComponent<Image>().rectTransform.sizeDelta.x);
+        Assert.Equal(352.5f * 65 / 100, Get("Power bar").GetComponent<Image>().rectTransform.sizeDelta.x);
         Assert.Equal("20,000", Text("Price"));
         Assert.False(On("Play"));
         Assert.False(On("Bike 2 button"));
         Assert.Equal(0, C_SceneGame.m_iMotorBikeSelected);
         Run("frames 20");
-        Assert.Equal(10, GameObject.Find("Camera").transform.position.x);
-        Assert.True(GameObject.Find("Bike 2").transform.eulerAngles.y > 0);
+        Assert.Equal(10, Get("Camera").transform.position.x);
+        Assert.True(Get("Bike 2").transform.eulerAngles.y > 0);
     }
 
     [Fact]
@@ -110,9 +110,9 @@ public class GarageTests : Play
         Assert.False(On("Upgrade"));
         Run("frames 100");
         Assert.True(On("Upgrade"));
-        Assert.Equal(300, GameObject.Find("Upgrade board").transform.localPosition.x);
+        Assert.Equal(300, Get("Upgrade board").transform.localPosition.x);
         Run("Garage BtnUpgarageBoard", "frames 100");
-        Assert.Equal(800, GameObject.Find("Upgrade board").transform.localPosition.x);
+        Assert.Equal(800, Get("Upgrade board").transform.localPosition.x);
     }
 }
 
@@ -145,7 +145,7 @@ public class LoadingTests : Play
         Assert.Equal("0", Text("Percent"));
         Run("frames 4");
         Assert.Equal("40", Text("Percent"));
-        Assert.Equal(0.4f, GameObject.Find("Fill").GetComponent<Image>().fillAmount);
+        Assert.Equal(0.4f, Get("Fill").GetComponent<Image>().fillAmount);
         Run("frames 10");
         Assert.Equal(6, SceneManager.buildIndex);
     }

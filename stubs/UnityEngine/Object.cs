@@ -83,11 +83,6 @@ namespace UnityEngine
             return component;
         }
 
-        public static GameObject Find(string name)
-        {
-            return SceneManager.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
-        }
-
         // Calls the method on each behaviour of this object that has it, with the value if it takes one.
         public void SendMessage(string methodName, object value = null)
         {
