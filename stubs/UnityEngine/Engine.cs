@@ -55,9 +55,9 @@ namespace UnityEngine
         }
     }
 
+    // Rotations are only handed on, never computed.
     public struct Quaternion
     {
-        public float x, y, z, w;
     }
 
     public struct Color
