@@ -6,6 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using UnityStandardAssets.Cameras;
 using Object = UnityEngine.Object;
 
 public static class Program
@@ -64,7 +65,8 @@ public static class Program
         return other.AddComponent<Collider>();
     }
 
-    // The scene's index, each shown text, each button that is off, and the GUI's labels.
+    // The scene's index, each shown text, each button that is off, each named sprite shown, each body's
+    // place and centre of mass, each wheel's torque and steer, each camera on, and the GUI's labels.
     public static string Display()
     {
         List<string> lines = new List<string> { "scene " + SceneManager.buildIndex };
@@ -72,8 +74,20 @@ public static class Program
         {
             if (c is Text text) lines.Add(c.gameObject.name + ": " + text.text);
             if (c is Button button && !button.interactable) lines.Add(c.gameObject.name + ": off");
+            if (c is Image image && !string.IsNullOrEmpty(image.sprite?.name)) lines.Add(c.gameObject.name + ": " + image.sprite.name);
+            if (c is Rigidbody body)
+                lines.Add(c.gameObject.name + ": x " + Number(body.position.x) + ", z " + Number(body.position.z)
+                    + ", centre of mass y " + Number(body.centerOfMass.y) + ", z " + Number(body.centerOfMass.z));
+            if (c is WheelCollider wheel) lines.Add(c.gameObject.name + ": torque " + Number(wheel.motorTorque) + ", steer " + Number(wheel.steerAngle));
+            if (c is Camera || c is AutoCam) lines.Add(c.gameObject.name + ": on");
         }
         lines.AddRange(GUI.labels);
         return string.Join(Environment.NewLine, lines);
+    }
+
+    // One decimal, with no minus on a value that rounds to zero.
+    static string Number(float value)
+    {
+        return (MathF.Round(value, 1) + 0f).ToString("0.0");
     }
 }

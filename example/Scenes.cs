@@ -52,7 +52,7 @@ public static class Scenes
 
     static void MenuScene()
     {
-        Add<Menu>(WithSound("Menu"), "mBtnVolume", Btn("Volume"), "mOn", new Sprite(), "mOff", new Sprite(), "mButtonClickSound", new AudioClip(),
+        Add<Menu>(WithSound("Menu"), "mBtnVolume", Btn("Volume"), "mOn", new Sprite { name = "sound on" }, "mOff", new Sprite { name = "sound off" }, "mButtonClickSound", new AudioClip(),
             "AboutBoard", Label("About board", "A motorbike traffic-racing game.", null, false).gameObject, "loadingPanel", Label("Loading panel", "Loading...", null, false).gameObject);
     }
 
@@ -144,14 +144,18 @@ public static class Scenes
         sky.transform.position = new Vector3(0, 50, 210);
         // The point popup is copied from a template that the screen does not show.
         GameObject popup = Label("Point popup", "+100", Obj("Templates", null, false)).gameObject;
+        // The control switch starts in tilt mode, showing the way to the arrows.
+        Sprite arrows = new Sprite { name = "arrows" };
+        Button switcher = Btn("Control switch");
+        switcher.GetComponent<Image>().sprite = arrows;
         Add<C_SceneGame>(Obj("Game"), "m_AutoCam", Obj("Auto camera").AddComponent<AutoCam>(), "m_CameraFace", Obj("Face camera").AddComponent<Camera>(),
             "v_Riders", new[] { Add<V_Rider>(rider, "m_Animator", rider.AddComponent<Animator>()) }, "v_MotorBikes", bikes,
             "m_RuntimeAnimatorControllers", animators, "skyTransform", sky.transform, "txtPoint", Label("Point", "0"), "mtxtShowPoint", popup,
             "mControlOne", Label("Arrow controls", "left, right, speed up, brake, jump", null, false).gameObject,
             "mControlTwo", Label("Tilt controls", "tilt, speed up, brake, jump").gameObject,
-            "mButtonChangeControl", Btn("Control switch"), "sArrow", new Sprite(), "sAcceleration", new Sprite());
+            "mButtonChangeControl", switcher, "sArrow", arrows, "sAcceleration", new Sprite { name = "tilt" });
         // Pause sprite 0 shows while paused, 1 while racing.
-        Sprite[] pause = { new Sprite(), new Sprite() };
+        Sprite[] pause = { new Sprite { name = "resume" }, new Sprite { name = "pause" } };
         Image pauseImage = Btn("Pause").GetComponent<Image>();
         pauseImage.sprite = pause[1];
         GameObject panel = Label("Fail panel", "Crashed!", null, false).gameObject;
