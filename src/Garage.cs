@@ -188,7 +188,7 @@ public class Garage : MonoBehaviour
 
             // An upgrade is blocked at 100, while the bike is locked, or with fewer than 2000
             // coins.
-            if (temp == 100 || PlayerPrefs.GetInt("LockBike" + index) == 1||mCoin< 2000)
+            if (temp == 100 || PlayerPrefs.GetInt("LockBike" + index, 1) == 1||mCoin< 2000)
             {
                 mbtnArrayButtonUpgrage[i].interactable = false;
             }

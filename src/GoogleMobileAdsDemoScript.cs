@@ -78,7 +78,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
                            0.1f * Screen.height);
         if (GUI.Button(r2, "Show Banner"))
         {
-            this.bannerView.Show();
+            this.bannerView?.Show();
         }
 
         Rect r3 = new Rect(0.1f * Screen.width,
@@ -87,7 +87,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
                            0.1f * Screen.height);
         if (GUI.Button(r3, "Destroy Banner"))
         {
-            this.bannerView.Destroy();
+            this.bannerView?.Destroy();
         }
 
         Rect r4 = new Rect(0.1f * Screen.width,
@@ -145,7 +145,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
                         string adUnitId = "unexpected_platform";
         #endif
 
-        // Create a smart banner at the top of the screen.
+        // Create a smart banner at the top of the screen, in place of any earlier one.
+        this.bannerView?.Destroy();
         this.bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
         // Register for ad events.
         this.bannerView.OnAdLoaded += this.HandleAdLoaded;
@@ -169,7 +170,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
                         string adUnitId = "unexpected_platform";
         #endif
 
-        // Create an interstitial.
+        // Create an interstitial, in place of any earlier one.
+        this.interstitial?.Destroy();
         this.interstitial = new InterstitialAd(adUnitId);
         // Register for ad events.
         this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
@@ -201,6 +203,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
                 string adUnitId = "unused";
         #elif UNITY_ANDROID
                 string adUnitId = "INSERT_ANDROID_REWARD_BASED_VIDEO_AD_UNIT_ID_HERE";
+        #elif UNITY_IPHONE
+                string adUnitId = "INSERT_IOS_REWARD_BASED_VIDEO_AD_UNIT_ID_HERE";
         #else
                 string adUnitId = "unexpected_platform";
         #endif
@@ -211,7 +215,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void ShowInterstitial()
     {
-       if (this.interstitial.IsLoaded())
+       if (this.interstitial != null && this.interstitial.IsLoaded())
         {
             this.interstitial.Show();
         }
@@ -221,7 +225,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         }
     }
 		public void ShowBanner() {
-			bannerView.Show ();
+			bannerView?.Show ();
 		}
     private void ShowRewardBasedVideo()
     {

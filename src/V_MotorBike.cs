@@ -203,9 +203,11 @@ public class V_MotorBike : MonoBehaviour {
     }
 
     /// <summary>
-    /// Any collision at all ends the run; nothing filters by what was hit.
+    /// Any collision at all ends the run; nothing filters by what was hit. Later contacts of the
+    /// wreck change nothing.
     /// </summary>
     private void OnCollisionEnter(Collision collision) {
+        if (C_SceneGame.self.m_bEndGame) return;
         C_SceneGame.self.m_bEndGame = true; // dung game
         m_Rigidbody.constraints = RigidbodyConstraints.None; // mo hết trang thai cho bike k ddaatt di chuyeern
         m_Rigidbody.AddForce(transform.right * 50); // nay hai xe len banhf sau xe

@@ -202,6 +202,9 @@ public class RaceTests : Play
         bike.m_Rigidbody.position = new Vector3(0, 0, 3550);
         bike.m_Point = 100;
         Run("frames 60", "V_MotorBike OnCollisionEnter");
+        Vector3 push = bike.m_Rigidbody.velocity;
+        Run("V_MotorBike OnCollisionEnter");
+        Assert.Equal(push, bike.m_Rigidbody.velocity);
         string time = Text("Time");
         string output = Output("frames 400");
         Assert.Equal(time, Text("Time"));

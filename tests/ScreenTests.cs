@@ -75,7 +75,9 @@ public class GarageTests : Play
     public void BuyingUnlocksWithEnoughCoinsOnly()
     {
         Load(1, ("Coin", 30000));
-        Run("Garage BtnBike 1", "Garage BuyBike");
+        Run("Garage BtnBike 1");
+        Assert.False(On("Upgrade Power"));
+        Run("Garage BuyBike");
         Assert.Equal(0, PlayerPrefs.GetInt("LockBike1"));
         Assert.Equal(10000, PlayerPrefs.GetInt("Coin"));
         Assert.Equal("10,000", Text("Coin"));
@@ -157,6 +159,7 @@ public class AdsDemoTests : Play
     public void EachButtonRequestsShowsOrDestroysThroughTheAdStandIn()
     {
         Load(7);
+        Assert.Equal("Interstitial is not ready yet.", Output("gui Show Banner", "gui Destroy Banner", "gui Show Interstitial").Trim());
         string output = Output("gui Request Banner", "gui Destroy Banner", "gui Request Interstitial", "gui Show Interstitial",
             "gui Show Interstitial", "gui Request Rewarded Video", "gui Show Rewarded Video");
         Assert.Contains("Ad: banner unexpected_platform shown at Top", output);

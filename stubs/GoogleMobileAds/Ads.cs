@@ -135,6 +135,13 @@ namespace GoogleMobileAds.Api
         {
             Open("interstitial");
         }
+
+        public void Destroy()
+        {
+            if (!loaded) return;
+            loaded = false;
+            Console.WriteLine("Ad: interstitial " + adUnitId + " destroyed");
+        }
     }
 
     public class RewardBasedVideoAd : Ad

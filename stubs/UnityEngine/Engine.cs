@@ -119,7 +119,7 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 
-        public static int GetInt(string key) { return prefs.TryGetValue(key, out object value) && value is int i ? i : 0; }
+        public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object value) && value is int i ? i : defaultValue; }
 
         public static float GetFloat(string key) { return prefs.TryGetValue(key, out object value) && value is float f ? f : 0; }
 
