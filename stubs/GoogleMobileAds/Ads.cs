@@ -83,6 +83,14 @@ namespace GoogleMobileAds.Api
             return true;
         }
 
+        // A loaded ad is taken down once.
+        protected void Remove(string kind)
+        {
+            if (!loaded) return;
+            loaded = false;
+            Console.WriteLine("Ad: " + kind + " " + adUnitId + " destroyed");
+        }
+
         protected void Close()
         {
             OnAdClosed?.Invoke(this, EventArgs.Empty);
@@ -113,9 +121,7 @@ namespace GoogleMobileAds.Api
 
         public void Destroy()
         {
-            if (!loaded) return;
-            loaded = false;
-            Console.WriteLine("Ad: banner " + adUnitId + " destroyed");
+            Remove("banner");
         }
     }
 
@@ -138,9 +144,7 @@ namespace GoogleMobileAds.Api
 
         public void Destroy()
         {
-            if (!loaded) return;
-            loaded = false;
-            Console.WriteLine("Ad: interstitial " + adUnitId + " destroyed");
+            Remove("interstitial");
         }
     }
 
