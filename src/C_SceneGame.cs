@@ -205,7 +205,7 @@ public class C_SceneGame : MonoBehaviour
 		/// <summary>
 		/// Variable get speed car
 		/// </summary>
-		m_fSpeedMaximum = (PlayerPrefs.GetInt("BikePower" + m_iMotorBikeSelected + 2))*0.25f;
+		m_fSpeedMaximum = PlayerPrefs.GetInt("BikePower" + m_iMotorBikeSelected + 2)*0.25f;
 		Debug.Log("m_fSpeedMaximum: "+ m_fSpeedMaximum);
     }
 	// Button Clicks
@@ -236,8 +236,8 @@ public class C_SceneGame : MonoBehaviour
 		// txtPoint must always hold a whole number, or int.Parse throws. The score shown climbs 2
 		// per step until it reaches m_Point, then snaps to the exact value. This also covers an
 		// overshoot by 1 or a drop in points.
-		int shownPoint = int.Parse(txtPoint.text.ToString());
-		if ((shownPoint) < v_MotorBike.m_Point)
+		int shownPoint = int.Parse(txtPoint.text);
+		if (shownPoint < v_MotorBike.m_Point)
 		{
 			shownPoint = shownPoint + 2;
 			txtPoint.text = shownPoint.ToString();
@@ -459,7 +459,7 @@ public class C_SceneGame : MonoBehaviour
 			{
 				cameraTransform.position -= new Vector3(1, -1, 3) * Time.deltaTime;
 				cameraTransform.eulerAngles -= new Vector3(0, 2, 0) * Time.deltaTime;
-				cameraTransform.LookAt(cameraTransform.parent.transform);
+				cameraTransform.LookAt(cameraTransform.parent);
 			}
 		}
 	}

@@ -66,7 +66,7 @@ public class Menu : MonoBehaviour {
     /// Stored as an int: 1 means sound on, 0 means off.
     /// </summary>
     public void btnVolume(){
-        float temp = PlayerPrefs.GetInt("Volume");
+        int temp = PlayerPrefs.GetInt("Volume");
         if (temp == 1) PlayerPrefs.SetInt("Volume", 0);
         else PlayerPrefs.SetInt("Volume", 1);
 

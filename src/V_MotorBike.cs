@@ -232,7 +232,7 @@ public class V_MotorBike : MonoBehaviour {
         float mSeceond = 0f;
         // When the first camera under the camera mount is active, the blast waits an extra half
         // second.
-        if (m_trfCameraFace.gameObject.transform.GetChild(0).gameObject.activeSelf) // kiem tra camera dang la camera firstp
+        if (m_trfCameraFace.GetChild(0).gameObject.activeSelf) // kiem tra camera dang la camera firstp
         {
             mSeceond = 0.5f;
         }
@@ -263,7 +263,7 @@ public class V_MotorBike : MonoBehaviour {
     }
     private void BikeSound() {
         // Needs one engine clip per bike index or this read goes out of range.
-        mAudioSource.clip = mBikeSound[(int)C_SceneGame.m_iMotorBikeSelected];
+        mAudioSource.clip = mBikeSound[C_SceneGame.m_iMotorBikeSelected];
         mAudioSource.Play();
     }
 }

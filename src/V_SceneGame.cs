@@ -111,13 +111,13 @@ public class V_SceneGame : MonoBehaviour
         if (m_imgPause.sprite == m_sprPause[0])
         {
             m_imgPause.sprite = m_sprPause[1];
-            m_goPause.gameObject.SetActive(false);
+            m_goPause.SetActive(false);
             Time.timeScale = 1;
         }
         else
         {
             m_imgPause.sprite = m_sprPause[0];
-            m_goPause.gameObject.SetActive(true);
+            m_goPause.SetActive(true);
             // A timescale of 0 pauses physics and scaled waits; loading a scene resets it to 1.
             Time.timeScale = 0;
         }
@@ -140,10 +140,10 @@ public class V_SceneGame : MonoBehaviour
         mPanel.SetActive(true);
 
         yield return new WaitForSeconds(1f);
-        m_goMissionFailed.gameObject.SetActive(true);
+        m_goMissionFailed.SetActive(true);
         // Results are parsed back from the on-screen texts, so those formats must stay numeric.
-        mCupFail = float.Parse(C_SceneGame.self.txtPoint.text.ToString());
-        mRoadFail = float.Parse(m_txtDistance.text.ToString());
+        mCupFail = float.Parse(C_SceneGame.self.txtPoint.text);
+        mRoadFail = float.Parse(m_txtDistance.text);
 
         isUpdateWhenFail = true;
     }
@@ -170,7 +170,7 @@ public class V_SceneGame : MonoBehaviour
         if (!isUpdateWhenFail) {
             return;
         }
-        float tempRoad = float.Parse(mTxTRoad.text.ToString());
+        float tempRoad = float.Parse(mTxTRoad.text);
 
         if (tempRoad < mRoadFail)
         {
@@ -200,7 +200,7 @@ public class V_SceneGame : MonoBehaviour
                 mCoin = tempCoinPlus;
                 mTxTCoin.text = mCoin.ToString("n0");
 
-                float tempCup = float.Parse(mTxtCup.text.ToString());
+                float tempCup = float.Parse(mTxtCup.text);
 
                 if (tempCup < mCupFail)
                 {
