@@ -229,25 +229,25 @@ public class V_MotorBike : MonoBehaviour {
     }
     IEnumerator waitingForFire() {
         yield return new WaitForSeconds(1);
-        float mSeceond = 0f;
+        float extraWait = 0f;
         // When the first camera under the camera mount is active, the blast waits an extra half
         // second.
         if (m_trfCameraFace.GetChild(0).gameObject.activeSelf) // kiem tra camera dang la camera firstp
         {
-            mSeceond = 0.5f;
+            extraWait = 0.5f;
         }
         else
         {
-            mSeceond = 00f;
+            extraWait = 0f;
         }
-        yield return new WaitForSeconds(mSeceond);
+        yield return new WaitForSeconds(extraWait);
         mAudioSource.Play();
 
-        Vector3 tempTransForm = transform.position;
-        tempTransForm.y += 1.7f;
+        Vector3 blastPosition = transform.position;
+        blastPosition.y += 1.7f;
 
       
-        mBoom.transform.position = tempTransForm;
+        mBoom.transform.position = blastPosition;
         // Boom and fire are parented to the bike so they move with the wreck.
         mBoom.transform.SetParent(transform);
         mBoom.gameObject.SetActive(true);
